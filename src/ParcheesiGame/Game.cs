@@ -496,10 +496,10 @@ namespace ParcheesiGame
                     log.Append("\t No moves\r\n");
                 }
             }
-            // Only types above MEDIUM reject moves. The check also needs canProceedToNextTurn,
+            // Only types above COMPUTER_NORMAL reject moves. The check also needs canProceedToNextTurn,
             // which MovePawn sets, so the first move of a turn is always accepted. For example, if
             // the position scores 100 before moving, a follow-up move below 75 is refused.
-            if (selectedPawn != null && player.Type > PlayerType.MEDIUM)
+            if (selectedPawn != null && player.Type > PlayerType.COMPUTER_NORMAL)
             {//check if preffered move is accpetable..., not for first try
                 double prefWeight = CalculateWeight(board, selectedPawn);
                 if (canProceedToNextTurn && weight < RejectMoveMultiplier * prefWeight)
@@ -593,9 +593,9 @@ namespace ParcheesiGame
             weight += opponentsPawnsBlocked;
 
 
-            // MEDIUM and above add distance and risk terms; HARD and above also add attack chances
-            // and the home-square penalty. Easier types weigh only the pawn counts.
-            if (ourType >= PlayerType.MEDIUM)
+            // COMPUTER_NORMAL and above add distance and risk terms; COMPUTER_ADVANCED and above
+            // also add attack chances and the home-square penalty. Easier types weigh only the pawn counts.
+            if (ourType >= PlayerType.COMPUTER_NORMAL)
             {
                 double minDistanceToEscape = getMinDistanceToEscape(board, p.Color)
                     * MaxDistanceToEscapeWeight;
@@ -606,7 +606,7 @@ namespace ParcheesiGame
                 weight += chanceToBeHitByOpponentsPawn;
             }
 
-            if (ourType >= PlayerType.HARD)
+            if (ourType >= PlayerType.COMPUTER_ADVANCED)
             {
                 double chanceToHitOpponentsPawn = getChanceToHitOpponentsPawn(board,
                     p.Color) * ChanceToHitOpponentsPawnWeight;
@@ -628,7 +628,7 @@ namespace ParcheesiGame
             {
                 if (p.BoardPosition == BoardPosition.BOARD)
                 {
-                    // Counts our pawns resting on another colour's home square; HARD players are
+                    // Counts our pawns resting on another colour's home square; COMPUTER_ADVANCED players are
                     // penalised for them.
                     if (Board.IsHome(p.Index) && p.Index != Board.Home(color))
                     {

@@ -1026,13 +1026,13 @@ namespace PocketPachisi {
 		//load application options from registry
 		private void LoadOptions() {
 			options = new Options();
+			// Defaults hold for every value that is not stored; with a key, any missing or
+			// unconvertible value keeps the default set here.
+			options.AnimateDices = true;
+			options.Language = "ru";
+			options.AutoNextTurn = false;
 			RegistryKey k = Registry.CurrentUser.OpenSubKey(SAVE_KEY);
 			if (k == null) {
-				options.AnimateDices = true;
-				// Defaults apply only when no registry key exists; with a key, any missing or
-				// unconvertible value keeps the Options default.
-				options.Language = "ru";
-				options.AutoNextTurn = false;
 				return;
 			}
 
@@ -1042,6 +1042,9 @@ namespace PocketPachisi {
 				// Options are stored as strings under the same key as the saved game, one value
 				// per public property of Options, and converted back by property type.
 				object v = k.GetValue(prop.Name, null);
+				if (v == null) {
+					continue;
+				}
 				try {
 					object nv = Convert.ChangeType(v, prop.PropertyType);
 					prop.SetValue(options, nv, null);
@@ -1081,10 +1084,11 @@ namespace PocketPachisi {
 			locale.LocalizeForm(this);
 		}
 
-		//on form close signal the game thread to exit as soon as possible
+		//on form close signal the game thread to exit as soon as possible and save the game
 		private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			if (game != null) {
 				game.IsExit = true;
+				SaveGame();
 			}
 		}
 
