@@ -87,7 +87,7 @@ namespace PocketPachisi.Tests
 		}
 
 		[Fact]
-		public void HumanEntersWithAFiveByClicksAndEndsTheTurn()
+		public void HumanEntersWithAFiveMovesWithTheThreeAndEndsTheTurnByClicks()
 		{
 			Helpers.SaveHumanTurn();
 			using (MainForm form = new MainForm()) {
@@ -100,6 +100,11 @@ namespace PocketPachisi.Tests
 				Assert.Equal(0, pawn.Index);
 				Assert.True(game.Dices[0].IsDisabled);
 				Assert.False(game.Dices[1].IsDisabled);
+
+				Helpers.Click(form, 93, 46); // the pawn on cell 0, middle slot (89,41)
+				Helpers.Click(form, 88, 76); // cell 3 (83,71), reached with the 3
+				Assert.Equal(3, pawn.Index);
+				Assert.True(game.Dices[1].IsDisabled);
 				Assert.True(game.CanProceedToNextTurn);
 
 				Helpers.Click(form, 120, 254); // the next-turn button
