@@ -496,9 +496,10 @@ namespace ParcheesiGame
                     log.Append("\t No moves\r\n");
                 }
             }
-            // Only types above COMPUTER_NORMAL reject moves. The check also needs canProceedToNextTurn,
-            // which MovePawn sets, so the first move of a turn is always accepted. For example, if
-            // the position scores 100 before moving, a follow-up move below 75 is refused.
+            // Only types above COMPUTER_NORMAL reject moves. The check also needs
+            // canProceedToNextTurn, which MovePawn sets, so the first move of a turn is always
+            // accepted. For example, if the position scores 100 before moving, a follow-up move
+            // below 75 is refused.
             if (selectedPawn != null && player.Type > PlayerType.COMPUTER_NORMAL)
             {//check if preffered move is accpetable..., not for first try
                 double prefWeight = CalculateWeight(board, selectedPawn);
@@ -594,7 +595,8 @@ namespace ParcheesiGame
 
 
             // COMPUTER_NORMAL and above add distance and risk terms; COMPUTER_ADVANCED and above
-            // also add attack chances and the home-square penalty. Easier types weigh only the pawn counts.
+            // also add attack chances and the home-square penalty. Easier types weigh only the
+            // pawn counts.
             if (ourType >= PlayerType.COMPUTER_NORMAL)
             {
                 double minDistanceToEscape = getMinDistanceToEscape(board, p.Color)
@@ -628,8 +630,8 @@ namespace ParcheesiGame
             {
                 if (p.BoardPosition == BoardPosition.BOARD)
                 {
-                    // Counts our pawns resting on another colour's home square; COMPUTER_ADVANCED players are
-                    // penalised for them.
+                    // Counts our pawns resting on another colour's home square; COMPUTER_ADVANCED
+                    // players are penalised for them.
                     if (Board.IsHome(p.Index) && p.Index != Board.Home(color))
                     {
                         cnt++;
