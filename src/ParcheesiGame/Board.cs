@@ -610,8 +610,8 @@ namespace ParcheesiGame
         }
 
         /// <summary>
-        /// Matches a pawn from another board instance by position. Index plus cell position tells
-        /// apart the two pawns of a blockade.
+        /// Matches a pawn from another board instance by position. Index plus board and cell
+        /// position tells apart the two pawns of a blockade.
         /// </summary>
         internal Pawn findPawn(Pawn originalPawn)
         {
@@ -619,6 +619,7 @@ namespace ParcheesiGame
             foreach (Pawn pawn in pawns)
             {
                 if (pawn.Index == originalPawn.Index
+                    && pawn.BoardPosition == originalPawn.BoardPosition
                     && pawn.CellPosition == originalPawn.CellPosition
                 )
                 {
@@ -642,6 +643,13 @@ namespace ParcheesiGame
             Pawn first = sortedPawns[0];
             if (first.BoardPosition == BoardPosition.BOARD || first.BoardPosition == BoardPosition.ESCAPE)
             { // Cannot move home only move first in the list
+                if (first.BoardPosition == BoardPosition.BOARD)
+                { // Leave the track cell; a blockade partner stays there alone
+                    Pawn[] cell = this[first.Index];
+                    this[first.Index] = cell.Length > 1 ? new Pawn[] { (cell[0] == first) ? cell[1] : cell[0] } : null;
+                    if (cell.Length > 1) this[first.Index][0].CellPosition = CellPosition.MIDDLE;
+                    RemoveBlockade(first.Index);
+                }
                 MoveHome(first);
             }
         }

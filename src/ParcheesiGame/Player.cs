@@ -71,13 +71,13 @@ namespace ParcheesiGame {
         }
 
         /// <summary>
-        /// Only true when a pawn's Index equals the given index exactly, including the negative
-        /// starting indexes.
+        /// Only true when a pawn waits at home on the given slot, -1 to -4. Escape lane pawns
+        /// share these negative indexes and do not count.
         /// </summary>
         public bool HasPawnOn(int index)
         {
             foreach (Pawn p in pawns)
-                if (p.Index == index)
+                if (p.Index == index && p.BoardPosition == BoardPosition.HOME)
                     return true;
             return false;
         }

@@ -26,6 +26,18 @@ namespace PocketPachisi.Tests
 			Assert.True(ended);
 			Assert.Equal(3, finished);
 			Assert.Equal(4, game.Place);
+
+			// A move is weighed on a copy of the very pawn, not on a home pawn with the same index.
+			Game lane = new Game();
+			Player red = lane.Board[PlayerColor.RED];
+			red.Type = PlayerType.HUMAN;
+			lane.NewGame();
+			lane.Board.MovePawn(red.Pawns[1], -1);
+			lane.Bonus = Bonus.NONE;
+			lane.Dices = new Dice[] { new Dice(1, false), new Dice(2, false) };
+			double weight = lane.WeightMove(lane, red.Pawns[1], new Move(-4, 3), false);
+			lane.MovePawn(red.Pawns[1], new Move(-4, 3));
+			Assert.Equal(lane.CalculateWeight(lane.Board, red.Pawns[1]), weight);
 		}
 
 		[Fact]
@@ -50,11 +62,30 @@ namespace PocketPachisi.Tests
 
 					Assert.Equal(penalty ? 1 : 0, penalties);
 					Assert.Equal(penalty ? BoardPosition.HOME : BoardPosition.BOARD, red.Pawns[1].BoardPosition);
+					Assert.Equal(!penalty, game.Board.HasPawn(30));
 					Assert.Equal(BoardPosition.BOARD, red.Pawns[0].BoardPosition);
 					Assert.Equal(penalty ? 2 : 6, game.Dices[1].Value);
 				} finally {
 					Helpers.ResetDraws();
 				}
+			}
+			// The only pawn out, in the lane on -1, goes back to home slot -1 beside the other three.
+			Helpers.SetDraws(1, 0, 35, 35, 35);
+			try {
+				Game game = new Game();
+				Player red = game.Board[PlayerColor.RED];
+				red.Type = PlayerType.HUMAN;
+				game.Board.MovePawn(red.Pawns[0], -1);
+				game.PenaltyFor3Doublets = true;
+
+				game.NewGame();
+				game.EndTurn(true, false);
+				game.EndTurn(true, false);
+
+				Assert.Equal(BoardPosition.HOME, red.Pawns[0].BoardPosition);
+				Assert.Equal(-1, red.Pawns[0].Index);
+			} finally {
+				Helpers.ResetDraws();
 			}
 		}
 
