@@ -378,7 +378,12 @@ namespace PocketPachisi {
 
 		//create in-memory graphical device context
 		private void InitializeGraphic() {
-			// The previous buffer and its Graphics are replaced without disposal on each resize.
+			// The previous buffer and its Graphics are disposed before they are replaced on each resize.
+			if (gImg != null) {
+				gImg.Dispose();
+				imgMemory.Dispose();
+				gPhys.Dispose();
+			}
 			imgMemory = new Bitmap(this.ClientSize.Width, this.ClientSize.Height);
 			gImg = Graphics.FromImage(imgMemory);
 			gPhys = this.CreateGraphics();
@@ -750,9 +755,8 @@ namespace PocketPachisi {
 
 		//called whenever bonus is applied to game
 		private void game_OnBonusChanged() {
-			// Redraws just the strip below the board to the left of the dice region, where the
-			// bonus rocket is drawn; with the 240-wide board this width is Width minus 240.
-			this.Invalidate(new Rectangle(0, TABLE_SIZE, this.Width - TABLE_SIZE, this.Height));
+			// Redraws just the strip below the board, where the bonus rocket is drawn.
+			this.Invalidate(new Rectangle(0, TABLE_SIZE, this.Width, this.Height - TABLE_SIZE));
 			this.Update();
 		}
 
@@ -958,8 +962,9 @@ namespace PocketPachisi {
 		private void SaveGame() {
 			try {
 				byte[] gs = game.Save();
-				RegistryKey k = Registry.CurrentUser.CreateSubKey(SAVE_KEY);
-				k.SetValue(SAVE_VALUE, gs, RegistryValueKind.Binary);
+				using (RegistryKey k = Registry.CurrentUser.CreateSubKey(SAVE_KEY)) {
+					k.SetValue(SAVE_VALUE, gs, RegistryValueKind.Binary);
+				}
 			} catch (Exception) {
 				// On any save failure the stored value is removed so the next start does not
 				// restore a partial or outdated game; the false flag keeps DeleteValue from
@@ -967,6 +972,7 @@ namespace PocketPachisi {
 				RegistryKey k = Registry.CurrentUser.OpenSubKey(SAVE_KEY, true);
 				if (k != null) {
 					k.DeleteValue(SAVE_VALUE, false);
+					k.Close();
 				}
 			}
 		}

@@ -1,4 +1,7 @@
+using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ParcheesiGame;
@@ -110,6 +113,13 @@ namespace PocketPachisi.Tests
 				Helpers.Click(form, 120, 254); // the next-turn button
 				Assert.False(game.CanProceedToNextTurn);
 				Assert.False(game.Dices[0].IsDisabled || game.Dices[1].IsDisabled);
+
+				// A bonus change repaints the strip below the board, where the rocket is drawn.
+				Rectangle repainted = Rectangle.Empty;
+				form.Invalidated += (s, e) => repainted = e.InvalidRect;
+				Assert.NotEqual(IntPtr.Zero, form.Handle);
+				typeof(MainForm).GetMethod("game_OnBonusChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+				Assert.True(repainted.Contains(new Rectangle(153, 243, 14, 22)));
 			}
 		}
 
