@@ -41,9 +41,7 @@ namespace ParcheesiGame
 
         static Board()
         {
-            // Stored as absolute indices, but RELATIVE_ESCAPE_INDEX (63) is passed in as if it
-            // were a cell number.
-            addTowerCells(0, 7, 12, 17, 24, 29, 34, 41, 46, 51, 58, RELATIVE_ESCAPE_INDEX);
+            addTowerCells(0, 7, 12, 17, 24, 29, 34, 41, 46, 51, 58, 63);
 
             // Homes are 17 cells apart, so each color's relative frame is the absolute one rotated
             // by a multiple of 17.
@@ -52,7 +50,7 @@ namespace ParcheesiGame
             homeCells[PlayerColor.BLUE] = 34;
             homeCells[PlayerColor.YELLOW] = 51;
 
-            escapeCells[PlayerColor.RED] = new int[3] { RELATIVE_ESCAPE_INDEX, 0, 1 };
+            escapeCells[PlayerColor.RED] = new int[3] { 63, 0, 1 };
             escapeCells[PlayerColor.GREEN] = new int[3] { 12, 1, 0 };
             escapeCells[PlayerColor.BLUE] = new int[3] { 29, 0, -1 };
             escapeCells[PlayerColor.YELLOW] = new int[3] { 46, -1, 0 };
@@ -202,7 +200,7 @@ namespace ParcheesiGame
                 {
                     if (CanMoveRelative(pawn, RELATIVE_HOME_INDEX, 0, false))
                     {
-                        return new Move[] { new Move(RelativeToAbsolute(0, pawn.Color), 5) };
+                        return new Move[] { new Move(RelativeToAbsolute(RELATIVE_HOME_INDEX, pawn.Color), 5) };
                     }
                 }
             }
@@ -519,7 +517,7 @@ namespace ParcheesiGame
         public void MoveHome(Pawn pawn)
         {
             Player current = this[pawn.Color];
-            for (int index = -1; index >= -4; index--)
+            for (int index = HOME_INDEX_1; index >= HOME_INDEX_4; index--)
             {
                 if (!current.HasPawnOn(index))
                 {

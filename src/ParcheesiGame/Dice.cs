@@ -1,5 +1,4 @@
 using System.IO;
-using System.Drawing.Imaging;
 
 namespace ParcheesiGame {
     /// <summary>

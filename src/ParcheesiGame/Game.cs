@@ -587,10 +587,8 @@ namespace ParcheesiGame
                 * FreeToExitPawnsWeight;
             weight += freeToExitPawns;
 
-            // Uses a literal 3 rather than OpponentsPawnsBlockedWeight, so changing that constant
-            // has no effect here.
-            double opponentsPawnsBlocked = 3 * getOpponentsPawnsBlockedWeight(board,
-                p.Color);
+            double opponentsPawnsBlocked = getOpponentsPawnsBlockedWeight(board, p.Color)
+                * OpponentsPawnsBlockedWeight;
             weight += opponentsPawnsBlocked;
 
 
@@ -643,15 +641,15 @@ namespace ParcheesiGame
 
         public double getMinDistanceToEscape(Board board, PlayerColor color)
         {
-            // 63 is taken as the last relative index before escape. A player with no pawns on the
-            // board reports 63, which the negative weight scores as the worst distance.
-            int minDist = 63;
+            // A player with no pawns on the board reports RELATIVE_ESCAPE_INDEX, which the negative
+            // weight scores as the worst distance.
+            int minDist = Board.RELATIVE_ESCAPE_INDEX;
             foreach (Pawn p in board[color].Pawns)
             {
                 if (p.BoardPosition == BoardPosition.BOARD)
                 {
                     int relIndex = Board.AbsoluteToRelative(p.Index, color);
-                    int distance = 63 - relIndex;
+                    int distance = Board.RELATIVE_ESCAPE_INDEX - relIndex;
                     if (distance < minDist)
                     {
                         minDist = distance;
@@ -717,7 +715,7 @@ namespace ParcheesiGame
                 if (p.BoardPosition == BoardPosition.BOARD)
                 {
                     int relIndex = Board.AbsoluteToRelative(p.Index, color);
-                    if (board.CanMoveRelative(p, relIndex, 63, false))
+                    if (board.CanMoveRelative(p, relIndex, Board.RELATIVE_ESCAPE_INDEX, false))
                     {
                         cnt++;
                     }
@@ -851,7 +849,7 @@ namespace ParcheesiGame
                                     int pawnRelIndex = Board.AbsoluteToRelative(pawn.Index, p.Color);
                                     // An opponent pawn counts once for each of our blockades lying
                                     // ahead of it on its own track, up to relative 63.
-                                    if (blockRelIndex > pawnRelIndex && blockRelIndex <= 63)
+                                    if (blockRelIndex > pawnRelIndex && blockRelIndex <= Board.RELATIVE_ESCAPE_INDEX)
                                     {
                                         cnt++;
                                     }
