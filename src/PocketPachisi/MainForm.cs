@@ -46,7 +46,7 @@ namespace PocketPachisi {
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem miMenu;
 		private System.Windows.Forms.MenuItem miNewGame;
-		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem miSeparator2;
 		private System.Windows.Forms.MenuItem miExit;
 		private System.Windows.Forms.MenuItem miAbout;
 		private System.Windows.Forms.MenuItem miSeparator1;
@@ -135,7 +135,7 @@ namespace PocketPachisi {
 		//background color of the application
 		private readonly Color BACK_COLOR = Color.FromArgb(0x39, 0xB5, 0x4A);
 		//board area in the board bitmap image in pixels
-		private readonly Rectangle TABLE_RECT = new Rectangle(0, 0, 240, 240);
+		private readonly Rectangle TABLE_RECT = new Rectangle(0, 0, TABLE_SIZE, TABLE_SIZE);
 		//normal board cell source rectangle in the bitmap image
 		private readonly Rectangle NORMAL_CELL_RECT = new Rectangle(36, 240, 9, 9);
 		//tower board cell source rectangle in the bitmap image
@@ -149,7 +149,7 @@ namespace PocketPachisi {
 		private locale.Locale locale; //currently selected locale
 		private Options options; //current application options
 		//log of game undo actions
-		private Stack<byte[]> redoLog = new Stack<byte[]>();
+		private Stack<byte[]> undoLog = new Stack<byte[]>();
 
 		public MainForm() {
 			//
@@ -191,7 +191,7 @@ namespace PocketPachisi {
 			this.miNewGame = new System.Windows.Forms.MenuItem();
 			this.miSeparator1 = new System.Windows.Forms.MenuItem();
 			this.miOptions = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.miSeparator2 = new System.Windows.Forms.MenuItem();
 			this.miAbout = new System.Windows.Forms.MenuItem();
 			this.miExit = new System.Windows.Forms.MenuItem();
 			this.miUndo = new System.Windows.Forms.MenuItem();
@@ -209,7 +209,7 @@ namespace PocketPachisi {
 			this.miMenu.MenuItems.Add(this.miNewGame);
 			this.miMenu.MenuItems.Add(this.miSeparator1);
 			this.miMenu.MenuItems.Add(this.miOptions);
-			this.miMenu.MenuItems.Add(this.menuItem3);
+			this.miMenu.MenuItems.Add(this.miSeparator2);
 			this.miMenu.MenuItems.Add(this.miAbout);
 			this.miMenu.MenuItems.Add(this.miExit);
 			this.miMenu.Text = "Menu";
@@ -238,9 +238,9 @@ namespace PocketPachisi {
 			this.miOptions.Text = "Options";
 			this.miOptions.Click += new System.EventHandler(this.miOptions_Click);
 			//
-			// menuItem3
+			// miSeparator2
 			//
-			this.menuItem3.Text = "-";
+			this.miSeparator2.Text = "-";
 			//
 			// miAbout
 			//
@@ -700,7 +700,7 @@ namespace PocketPachisi {
 		private void game_OnTurnStart(Player p, bool manual) {
 			// Undo history is per turn: snapshots from the previous turn are discarded so undo
 			// cannot reach into another player's moves.
-			redoLog.Clear();
+			undoLog.Clear();
 			this.miUndo.Enabled = false;
 			SaveGame();
 			Invalidate();
@@ -714,7 +714,7 @@ namespace PocketPachisi {
 			if (game.Board[p.Color].IsHuman) {
 				// The snapshot is taken before the move is applied, so popping it returns the
 				// board to the state the player saw when choosing.
-				redoLog.Push(game.Save());
+				undoLog.Push(game.Save());
 				this.miUndo.Enabled = true;
 			} else {
 				SaveGame();
@@ -1017,13 +1017,13 @@ namespace PocketPachisi {
 		private void miUndo_Click(object sender, System.EventArgs e) {
 			// Pop throws on an empty stack; the menu item is only enabled after a push in
 			// game_OnBeforeMove and disabled when the stack empties or a new turn starts.
-			MemoryStream ms = new MemoryStream(redoLog.Pop());
+			MemoryStream ms = new MemoryStream(undoLog.Pop());
 			LoadAndInitializeGame(ms);
 			this.Invalidate();
 			this.Update();
 			// Each undo restores the snapshot taken before the latest human move, so repeated
 			// undos walk back move by move within the current turn only.
-			if (redoLog.Count == 0) {
+			if (undoLog.Count == 0) {
 				//disable undo menu item when no actions  are available
 				this.miUndo.Enabled = false;
 			}
